@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour yet.
+/// </summary>
+public class AREarthEvent : MonoBehaviour {
+
+	void Start () {
+
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	
+	}
+}

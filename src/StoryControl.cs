@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class StoryControl : MonoBehaviour {
+	
+	void Start () 
+	{
+	}	
+	
+	void Update () 
+	{
+	
+	}
+}

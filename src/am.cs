@@ -1,0 +1,6 @@
+internal class am
+{
+    public am()
+    {
+    }
+}

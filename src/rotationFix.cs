@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class rotationFix : MonoBehaviour {
+	public GameObject centerRotation;
+	/// <summary>
+	/// Rewrites this object's rotation every frame from centerRotation.
+	/// </summary>
+	void Update () {
+		
+		transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, -centerRotation.transform.rotation.z);
+	
+	}
+}
