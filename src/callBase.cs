@@ -25,6 +25,9 @@ public class callBase : MonoBehaviour {
 		UIRoot_ = Instantiate(UIRoot,new Vector2(0,0),Quaternion.identity)as GameObject;
 		if(Application.loadedLevelName=="mission_0")TeachUI_ = Instantiate(TeachUI,new Vector2(0,0),Quaternion.identity)as GameObject;
 		if(Application.loadedLevelName=="mission_3")boss01UI_ = Instantiate(boss01UI,new Vector2(0,0),Quaternion.identity)as GameObject;
+		p1Button_.transform.parent = UIRoot_.transform;
+		if(Application.loadedLevelName=="mission_0")TeachUI_.transform.parent = UIRoot_.transform;
+		if(Application.loadedLevelName=="mission_3")boss01UI_.transform.parent = UIRoot_.transform;
 	}
 	/// <summary>
 	/// TeachUI_ and boss01UI_ are only created in their own scenes, so the same scene checks must

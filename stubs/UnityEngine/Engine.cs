@@ -84,7 +84,7 @@ namespace UnityEngine
 				Time.deltaTime = 0.02f;
 				StartPending();
 				foreach (Behaviour b in behaviours.ToArray())
-					if (b.Running) b.Message("FixedUpdate");
+					if (b.started && b.Running) b.Message("FixedUpdate");
 				foreach (GameObject go in objects.ToArray())
 				{
 					Rigidbody r = go.destroyed || !go.activeInHierarchy ? null : go.GetComponent<Rigidbody>();
@@ -94,7 +94,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			StartPending();
 			foreach (Behaviour b in behaviours.ToArray())
-				if (b.Running) b.Message("Update");
+				if (b.started && b.Running) b.Message("Update");
 			foreach (GameObject go in objects.ToArray())
 			{
 				Animation a = go.destroyed || !go.activeInHierarchy ? null : go.GetComponent<Animation>();
