@@ -17,11 +17,11 @@ public class firstHome : MonoBehaviour
 	    }else if( (PlayerPrefs.GetInt("firstHome") == 1) && (PlayerPrefs.GetInt("stage2Key") == 1) ){
 			storyLabel_1End.SetActive(true);
 			PlayerPrefs.SetInt("firstHome",2);
-			PlayerPrefs.SetInt("storyDialogPart",1);			
+			PlayerPrefs.SetInt("storyDialogPart",2);			
 		 }else if( (PlayerPrefs.GetInt("firstHome") == 2) && (PlayerPrefs.GetInt("stage3Key") == 1) ){
 			storyLabel_2End.SetActive(true);
 			PlayerPrefs.SetInt("firstHome",3);			
-			PlayerPrefs.SetInt("storyDialogPart",2);						
+			PlayerPrefs.SetInt("storyDialogPart",3);						
 		}else{
 			this.gameObject.SetActive(false);
 			camParticle1.SetActive(true);
