@@ -51,9 +51,9 @@ public class clockLock : MonoBehaviour {
 				{
 					Target3.SetActive(true);
 				}
-				// Resets the lock; time_ is not reset, so the next lock ends at the very next
-				// Update.
+				// Resets the lock and its timer, so the next lock lasts `time` seconds too.
 				start = 0;
+				time_ = 0;
 			}
 		}
 	}
