@@ -132,7 +132,7 @@ public class Room
 	internal List<PhotonPlayer> players = new List<PhotonPlayer>();
 }
 
-public enum PeerState { Disconnected, Connecting, ConnectedToMaster, JoinedLobby, Joining, Joined }
+public enum PeerState { Disconnected, Connecting, ConnectedToMaster, JoinedLobby, Joined }
 
 public enum PhotonTargets { Others }
 

@@ -70,6 +70,4 @@ namespace UnityEngine
 
 		public override string ToString() { return name; }
 	}
-
-	public sealed class HideInInspector : Attribute { }
 }
