@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using PhotonStandIn = Photon.PhotonStandIn;
@@ -113,7 +112,7 @@ public class OnlineTests : World
 	{
 		p1Control hero = InRoom();
 		Assert.Matches("^[0-9]{6}$", PhotonNetwork.room.name);
-		Assert.Equal(2, typeof(Room).GetField("maxPlayers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PhotonNetwork.room));
+		Assert.Equal(2, PhotonNetwork.room.maxPlayers);
 		Assert.Equal("mission_NetworkingGame", Application.loadedLevelName);
 		Assert.True(hero.GetComponent<PhotonView>().isMine);
 		Assert.Equal("Ada", Ui("mineName").GetComponent<UILabel>().text);

@@ -80,8 +80,9 @@ namespace Photon
 		internal static void Send(string message, params object[] args)
 		{
 			foreach (GameObject go in Engine.objects.ToArray())
-				foreach (UnityEngine.MonoBehaviour m in go.GetComponents<UnityEngine.MonoBehaviour>())
-					m.Call(message, args);
+				if (go.activeInHierarchy)
+					foreach (UnityEngine.MonoBehaviour m in go.GetComponents<UnityEngine.MonoBehaviour>())
+						m.Call(message, args);
 		}
 
 		internal static void Frame()
@@ -127,7 +128,7 @@ namespace Photon
 public class Room
 {
 	public string name;
-	internal int maxPlayers;
+	public int maxPlayers;
 	internal PhotonPlayer master;
 	internal List<PhotonPlayer> players = new List<PhotonPlayer>();
 }
