@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool active = true, isAsset, keep;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
