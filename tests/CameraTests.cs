@@ -36,6 +36,22 @@ public class CameraTests : World
 			Engine.Frame();
 			Assert.Equal(new[] { 0, 6, 30 }[i - 1], cam.transform.position.y - hero.transform.position.y, 3);
 		}
+
+		// Skill 3 asks for a shake on every step; one lift of 5 runs at a time.
+		cameraControl.zoomIn = 0;
+		Engine.Frame();
+		cam.heightDamping = 1;
+		p1Control p1 = hero.GetComponent<p1Control>();
+		p1.sp = 100;
+		Click(GameObject.Find("/UI Root/p1Button/p1_skill_3"));
+		float lift = 0;
+		for (int i = 0; hero.GetComponent<Animation>().IsPlaying("p1Skill3"); i++)
+		{
+			Assert.True(i < 2000);
+			Engine.Frame();
+			lift = System.Math.Max(lift, cam.transform.position.y - hero.transform.position.y - cam.height);
+		}
+		Assert.InRange(lift, 0.5f, 5);
 	}
 
 	[Fact]

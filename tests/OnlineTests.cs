@@ -117,6 +117,7 @@ public class OnlineTests : World
 		Assert.True(hero.GetComponent<PhotonView>().isMine);
 		Assert.Equal("Ada", Ui("mineName").GetComponent<UILabel>().text);
 
+		Engine.Frames(5);
 		PhotonPlayer bob = PhotonStandIn.AddPlayer("Bob");
 		GameObject seen = Seen(hero);
 		Assert.Equal("房號：" + PhotonNetwork.room.name, Ui("room").GetComponent<UILabel>().text);

@@ -116,9 +116,9 @@ namespace UnityEngine
 		{
 			AnimationState s = State(name);
 			if (s == null) return false;
-			foreach (AnimationState o in states) o.playing = false;
+			foreach (AnimationState o in states) o.playing = o == s && o.playing;
+			if (!s.playing) s.time = 0;
 			s.playing = true;
-			s.time = 0;
 			return true;
 		}
 

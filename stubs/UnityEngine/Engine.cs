@@ -45,8 +45,11 @@ namespace UnityEngine
 			EndFrame();
 		}
 
+		/// <summary>Ends the live objects as a level load does, then empties the world.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToArray())
+				if (go.transform.parent == null) DestroyNow(go);
 			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear();
 			built.Clear();
@@ -77,6 +80,7 @@ namespace UnityEngine
 
 		public static void Frame(float deltaTime = 0.02f)
 		{
+			DestroyDue();
 			Time.time += deltaTime;
 			while (fixedTime + 0.02f <= Time.time + 0.0001f)
 			{
@@ -136,7 +140,9 @@ namespace UnityEngine
 			return routine.MoveNext();
 		}
 
-		static void EndFrame()
+		// Also run before a frame, so that what the host made between frames and destroyed at
+		// once never starts.
+		static void DestroyDue()
 		{
 			foreach (var d in pendingDestroys.ToArray())
 				if (d.Value <= Time.time + 0.0001f)
@@ -145,6 +151,11 @@ namespace UnityEngine
 					DestroyNow(d.Key);
 				}
 			behaviours.RemoveAll(b => b.destroyed);
+		}
+
+		static void EndFrame()
+		{
+			DestroyDue();
 			if (pendingLevel != null)
 			{
 				string level = pendingLevel;

@@ -130,9 +130,10 @@ namespace UnityEngine
 			if (path.StartsWith("bgm/") || path.StartsWith("se/")) asset = new AudioClip { name = last };
 			else
 			{
+				bool was = Engine.buildingAsset;
 				Engine.buildingAsset = true;
 				asset = new GameObject(last);
-				Engine.buildingAsset = false;
+				Engine.buildingAsset = was;
 			}
 			return Engine.assets[path] = asset;
 		}

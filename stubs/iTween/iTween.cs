@@ -1,5 +1,7 @@
 // Stand-in for iTween: Hash makes a table of name/value pairs, and MoveBy moves an object by x/y/z
-// over "time" seconds after "delay" (names in any case), with linear easing.
+// over "time" seconds after "delay" (names in any case), with linear easing. One move runs on an
+// object at a time: a move that starts as the same move is running is dropped, another one stops
+// the running one.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -8,6 +10,7 @@ public class iTween : MonoBehaviour
 {
 	Vector3 amount;
 	float delay, duration, elapsed, done;
+	bool running;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -33,6 +36,17 @@ public class iTween : MonoBehaviour
 	{
 		elapsed += Time.deltaTime;
 		if (elapsed < delay) return;
+		if (!running)
+			foreach (iTween other in GetComponents<iTween>())
+				if (other.running && other.enabled)
+				{
+					bool same = (other.amount - amount).magnitude == 0 && other.delay == delay && other.duration == duration;
+					iTween stop = same ? this : other;
+					stop.enabled = false;
+					Destroy(stop);
+					if (same) return;
+				}
+		running = true;
 		float part = duration <= 0 ? 1 : Mathf.Clamp01((elapsed - delay) / duration);
 		transform.position = transform.position + amount * (part - done);
 		done = part;
