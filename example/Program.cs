@@ -12,8 +12,9 @@ public static class Program
 		string playerName = args.Length > 0 ? args[0] : "Ada";
 		Engine.PrefsFile("game.prefs.json");
 		Scenes.Register();
-		Engine.LoadLevel("menu");
+		Engine.LoadLevel("splash");
 		Track();
+		RunUntil("menu");
 
 		Click(Scenes.MenuStart.gameObject);
 		if (Scenes.NameDone.gameObject.activeInHierarchy)

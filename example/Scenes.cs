@@ -39,6 +39,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Prefabs();
+		Engine.Scene("splash", Splash);
 		Engine.Scene("menu", Menu);
 		Engine.Scene("Loading", () => Add<Loading>("Loading"));
 		Engine.Scene("opening", Opening);
@@ -56,13 +57,22 @@ public static class Scenes
 		return root;
 	}
 
+	/// <summary>Loaded once a launch: the logo, then the menu; systemTime stays from here on.</summary>
+	static void Splash()
+	{
+		splash logo = Add<splash>("splash");
+		logo.LoadTime = 2;
+		logo.loadStart = Obj("loadStart", null, false);
+		logo.loadStart.AddComponent<Loading>();
+		Obj("systemTime").AddComponent<systemTime>();
+	}
+
 	public static menuStart MenuStart;
 	public static menuPlayerNameDone NameDone;
 
 	static void Menu()
 	{
 		GameObject root = MusicRoot();
-		Obj("systemTime").AddComponent<systemTime>();
 		GameObject outAni = Obj("outAni", root, false);
 		GameObject panel = Obj("playerNamePanel", root, false);
 		MenuStart = Add<menuStart>("start", root);
