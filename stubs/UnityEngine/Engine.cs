@@ -50,7 +50,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null) DestroyNow(go);
-			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear();
 			built.Clear();
 			behaviours.Clear();
