@@ -43,14 +43,6 @@ public class CreateRoom : Photon.MonoBehaviour
 		// Rooms are capped at two players.
 		RoomOptions roomOptions = new RoomOptions() { maxPlayers = 2 };	
 		PhotonNetwork.CreateRoom(roomName, roomOptions, null);
-		
-		if(connectDetail.text != "連接中...")
-		{
-			string roomName2 = Random.Range(100000, 999999).ToString();
-		
-			RoomOptions roomOptions2 = new RoomOptions() { maxPlayers = 2 };	
-			PhotonNetwork.CreateRoom(roomName2, roomOptions2, null);
-		}
 	}
 	
 	public void OnCreatedRoom()

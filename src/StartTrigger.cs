@@ -33,7 +33,8 @@ public class StartTrigger : MonoBehaviour {
 			boss01HPUI = GameObject.Find("/UI Root/boss01UI(Clone)");
 			// The boss HP UI is hidden as soon as it is found, so it does not show before the talk
 			// ends.
-			boss01HPUI.SetActive(false);
+			if (boss01HPUI != null)
+				boss01HPUI.SetActive(false);
 		}
 
 

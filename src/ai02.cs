@@ -297,10 +297,10 @@ public class ai02 : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// atkPreTime of 1 restarts the wind-up almost from the beginning; the trigger is not turned
-	/// off here.
+	/// atkPreTime of 1 restarts the wind-up almost from the beginning, with the trigger off.
 	/// </summary>
 	public void Interrupt() {
+		_atkTri.enabled = false;
 		atkPreTime = 1;
 		atkFixTime = 0;
 		attackSwitch = 0;

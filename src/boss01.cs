@@ -320,6 +320,7 @@ public class boss01 : MonoBehaviour
             if (restPoint >= RestNeedPoint)
             {
                 State = StateType.Rest;
+                attackSwitch = 0;
                 isHit = false;
                 isAtk = false;
             }

@@ -194,7 +194,8 @@ public class bossCamera : MonoBehaviour {
 			cameraControl.shakeHit =4;
 		}
 
-		if (t >= 10.2f && t <10.3f) {
+		// 10.31 is where the cue at 10.2 leaves t.
+		if (t >= 10.2f && t <=10.31f) {
 			cameraControl.shakeHit =1;
 		}
 

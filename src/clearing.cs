@@ -125,9 +125,11 @@ public class clearing : MonoBehaviour
 			}
 			else
 			{
-				// Score is hit% plus dodge%, range 0 to 200. Bands: 140+ S, 100-139 A, 60-99 B,
-				// below 60 C; exp gains 10, 7, 4 or 1 unless this was a tutorial run.
-				if(Mathf.Round(PlayerPrefs.GetFloat("hitRate_son")/PlayerPrefs.GetFloat("hitRate")*100) + (100 - Mathf.Round(PlayerPrefs.GetFloat("dodgeRate_son")/PlayerPrefs.GetFloat("dodgeRate")*100)) >= 140)
+				// Score is hit% plus dodge% as shown above (0% where nothing was counted), range 0 to
+				// 200. Bands: 140+ S, 100-139 A, 60-99 B, below 60 C; exp gains 10, 7, 4 or 1 unless
+				// this was a tutorial run.
+				float score = (PlayerPrefs.GetFloat("hitRate") != 0 ? Mathf.Round(PlayerPrefs.GetFloat("hitRate_son")/PlayerPrefs.GetFloat("hitRate")*100) : 0) + (PlayerPrefs.GetFloat("dodgeRate") != 0 ? (100 - Mathf.Round(PlayerPrefs.GetFloat("dodgeRate_son")/PlayerPrefs.GetFloat("dodgeRate")*100)) : 0);
+				if(score >= 140)
 				{
 					Evaluation_S.SetActive(true);
 					
@@ -139,7 +141,7 @@ public class clearing : MonoBehaviour
 					// The tutorial flag is cleared after grading so the next run awards exp.
 					PlayerPrefs.SetInt("isTeach",0);
 				}
-				if(Mathf.Round(PlayerPrefs.GetFloat("hitRate_son")/PlayerPrefs.GetFloat("hitRate")*100) + (100 - Mathf.Round(PlayerPrefs.GetFloat("dodgeRate_son")/PlayerPrefs.GetFloat("dodgeRate")*100)) < 140 && Mathf.Round(PlayerPrefs.GetFloat("hitRate_son")/PlayerPrefs.GetFloat("hitRate")*100) + (100 - Mathf.Round(PlayerPrefs.GetFloat("dodgeRate_son")/PlayerPrefs.GetFloat("dodgeRate")*100)) >= 100)
+				if(score < 140 && score >= 100)
 				{
 					Evaluation_A.SetActive(true);
 					
@@ -150,7 +152,7 @@ public class clearing : MonoBehaviour
 					
 					PlayerPrefs.SetInt("isTeach",0);
 				}
-				if(Mathf.Round(PlayerPrefs.GetFloat("hitRate_son")/PlayerPrefs.GetFloat("hitRate")*100) + (100 - Mathf.Round(PlayerPrefs.GetFloat("dodgeRate_son")/PlayerPrefs.GetFloat("dodgeRate")*100)) < 100 && Mathf.Round(PlayerPrefs.GetFloat("hitRate_son")/PlayerPrefs.GetFloat("hitRate")*100) + (100 - Mathf.Round(PlayerPrefs.GetFloat("dodgeRate_son")/PlayerPrefs.GetFloat("dodgeRate")*100)) >= 60)
+				if(score < 100 && score >= 60)
 				{
 					Evaluation_B.SetActive(true);
 					
@@ -161,7 +163,7 @@ public class clearing : MonoBehaviour
 					
 					PlayerPrefs.SetInt("isTeach",0);
 				}
-				if(Mathf.Round(PlayerPrefs.GetFloat("hitRate_son")/PlayerPrefs.GetFloat("hitRate")*100) + (100 - Mathf.Round(PlayerPrefs.GetFloat("dodgeRate_son")/PlayerPrefs.GetFloat("dodgeRate")*100)) < 60)
+				if(score < 60)
 				{
 					Evaluation_C.SetActive(true);	
 					

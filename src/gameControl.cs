@@ -172,15 +172,17 @@ public class gameControl : MonoBehaviour
 	void FixedUpdate()
 	{
 		// Keeps the particle and the tip on while counting down, and turns both off when the count
-		// reaches zero.
+		// reaches zero; the networking game has no particle.
 		if(levelupParSwitch>0)
 		{
 			levelupParSwitch--;
+			if(p1levelupPar!=null)
 			p1levelupPar.SetActive(true);
 			lvupTip.SetActive(true);
 			
 			if(levelupParSwitch==0)
 			{
+				if(p1levelupPar!=null)
 				p1levelupPar.SetActive(false);
 				lvupTip.SetActive(false);
 			}

@@ -315,9 +315,9 @@ public class musicControl : MonoBehaviour
 			{
 				GetComponent<AudioSource> ().PlayOneShot (SE_shield);
 			}	
-			// Clearing here means each request plays once, even if the caller sets mCall only
-			// once.
-			mCall=0;
 		}
+		// Clearing here means each request plays once, even if the caller sets mCall only once,
+		// and a request made while effects are off is dropped.
+		mCall=0;
 	}
 }

@@ -20,13 +20,12 @@ public class p1AttackTri : MonoBehaviour {
     void Start()
     {
         p1control = GetComponentInParent<p1Control>();
-        // The networked level uses the Photon-ready effects, and atkHitPar3 is loaded only outside
-        // it.
+        // The networked level uses the Photon-ready effects; atkHitPar3 is the same in both.
+        atkHitPar3 = Resources.Load("p1/atkHit2") as GameObject;
         if (Application.loadedLevelName != "mission_NetworkingGame")
         {
             atkHitPar = Resources.Load("DamageHitParticle") as GameObject;
             atkHitPar2 = Resources.Load("p1/atkHit") as GameObject;
-            atkHitPar3 = Resources.Load("p1/atkHit2") as GameObject;
         }
         else
         {
@@ -143,8 +142,6 @@ public class p1AttackTri : MonoBehaviour {
                     cameraControl.shakeHit = 5;
                     // The superMuscle knockback is a fixed 25, whatever the combo count.
                     objRigibody.GetComponent<Rigidbody>().AddForce(forceDir * 25, ForceMode.Impulse);
-                    // atkHitPar3 is never loaded in the networked level, so a superMuscle hit
-                    // there would fail here.
                     Object.Instantiate(atkHitPar3, new Vector3((obj.transform.position.x + transform.position.x) * 0.5f, 2, (obj.transform.position.z + transform.position.z) * 0.5f), Quaternion.identity);
                 }
 

@@ -206,8 +206,9 @@ public class p1Control : MonoBehaviour
 			hp = 0;
 			missionKey.playerDead = true;
 			// Disabling this component stops Update and FixedUpdate, and OnDisable drops the
-			// joystick handlers.
+			// joystick handlers; the invoke that heals and counts mission time is cancelled.
 			p1control.enabled = false;
+			CancelInvoke("timeHeal");
 			ownCollider.enabled = false;
 			v1.SetActive(false);
 			v2.SetActive(false);
@@ -747,6 +748,7 @@ public class p1Control : MonoBehaviour
 		if(atkButtonTime == 0)
 		{
 			atkButtonTime = 1;
+			ct = 0;
 			// The clip now playing picks the next hit, so a press during hit n queues hit n+1.
 			if(gameObject.GetComponent<Animation>().IsPlaying("p1Idle"))
 			{

@@ -73,7 +73,7 @@ public class p1Show : MonoBehaviour
 
 				musicControl.mCall = 3;
 				treeCombo.treeComboValue ++;
-			}else if(comboSwitch==6 && !this.GetComponent<Animation>().IsPlaying("p1Atk03")){
+			}else if(comboSwitch==6 && !this.GetComponent<Animation>().IsPlaying("p1Atk02")){
 				comboSwitch=0;
 			}
 

@@ -7,7 +7,7 @@ public class rotationFix : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		
-		transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, -centerRotation.transform.rotation.z);
+		transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, -centerRotation.transform.eulerAngles.z);
 	
 	}
 }

@@ -236,5 +236,14 @@ public class BossTests : World
 		Engine.Frame();
 		Assert.Contains("bossAttack", Played());
 		Until(() => !tri.enabled);
+
+		// A trigger that runs before the boss's bar is made hides the bar once it is there.
+		Object.Destroy(bossUI);
+		Make<StartTrigger>("late");
+		Engine.Frames(2);
+		GameObject bar = (GameObject)Object.Instantiate(Resources.Load("mission/boss01UI"), Vector3.zero, Quaternion.identity);
+		bar.transform.parent = GameObject.Find("UI Root").transform;
+		Engine.Frame();
+		Assert.False(bar.activeSelf);
 	}
 }

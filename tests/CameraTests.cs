@@ -119,6 +119,6 @@ public class CameraTests : World
 		fix.centerRotation = target;
 		target.transform.rotation = Quaternion.Euler(0, 0, 90);
 		Engine.Frame();
-		Assert.True(fix.transform.eulerAngles.z > 180);
+		Assert.Equal(270, fix.transform.eulerAngles.z, 1);
 	}
 }

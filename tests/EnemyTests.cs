@@ -94,6 +94,11 @@ public class EnemyTests : HeroWorld
 		Assert.Equal(150f, hero.hp);
 		Engine.Frames(21);
 		Assert.False(strike.enabled);
+		// An interrupt in the strike window restarts the wind-up with the trigger off.
+		Until(() => strike.enabled);
+		ai.Interrupt();
+		Engine.Frame();
+		Assert.False(strike.enabled);
 
 		// At 0 HP: 2 exp in mission 2, a key, one hp and three sp balls.
 		Hit(enemy);

@@ -160,6 +160,26 @@ public class OnlineTests : World
 	}
 
 	[Fact]
+	public void InTheDuelALevelUpShowsItsTipAndAPowerHitItsEffect()
+	{
+		p1Control hero = InRoom();
+		GameObject seen = Seen(hero), tip = GameObject.Find("UI Root").GetComponent<gameControl>().lvupTip;
+		gameControl.expTemp = 25;
+		Engine.Frames(2);
+		Assert.Equal(4, PlayerPrefs.GetInt("p1_lv"));
+		Assert.True(tip.activeSelf);
+		Engine.Seconds(3.6f);
+		Assert.False(tip.activeSelf);
+
+		hero.superMuscle = true;
+		Click(Ui("p1Button/p1_attack"));
+		Engine.Frame();
+		GameObject.Find("p1/atkTri").SendMessage("OnTriggerStay", seen.GetComponent<Collider>());
+		Assert.NotNull(GameObject.Find("atkHit2(Clone)"));
+		Assert.False(p1Control.atkTriON);
+	}
+
+	[Fact]
 	public void TheStreamCarriesEachFieldToItsPlace()
 	{
 		p1Control hero = InRoom();

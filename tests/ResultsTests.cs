@@ -81,6 +81,12 @@ public class ResultsTests : World
 		Assert.Equal("S", GradeShown());
 		Assert.Equal(0, PlayerPrefs.GetInt("p1_exp"));
 		Assert.Equal(0, PlayerPrefs.GetInt("isTeach"));
+
+		// A win with no attacks either way grades the 0% and 0% shown: C.
+		Run(1, 0, 0, 0, 0);
+		Engine.Frames(250);
+		Assert.Equal("C", GradeShown());
+		Assert.Equal(1, PlayerPrefs.GetInt("p1_exp"));
 	}
 
 	string GradeShown()
