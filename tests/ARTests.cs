@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J18: the AR mission. What the tracker does (the marker's renderers, ARSwitch) is the host's input.</summary>
+/// <summary>The AR mission. What the tracker does (the marker's renderers, ARSwitch) is the host's input.</summary>
 public class ARTests : World
 {
 	ARCheck check;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J13: the boss mission, mission_3.
+// The boss mission, mission_3.
 public class BossTests : World
 {
 	StartTrigger trigger;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J15: the cameras.
+// The cameras.
 public class CameraTests : World
 {
 	public CameraTests() { cameraControl.shakeHit = 0; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J9: the enemies, their spawners, taunts and drops.</summary>
+/// <summary>The enemies, their spawners, taunts and drops.</summary>
 public class EnemyTests : HeroWorld
 {
 	static GameObject Effect(Component parent, bool active = true)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J8: evolution into the super form, its blast, absorbing souls.</summary>
+/// <summary>Evolution into the super form, its blast, absorbing souls.</summary>
 public class EvolutionTests : HeroWorld
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J16: the screen helpers.
+// The screen helpers.
 public class HelperTests : World
 {
 	static GameObject[] Objs(params bool[] active) { return Array.ConvertAll(active, a => Scenes.Obj("o", null, a)); }

@@ -48,7 +48,7 @@ public abstract class HeroWorld : World
 	}
 }
 
-/// <summary>J7: the hero in a mission.</summary>
+/// <summary>The hero in a mission.</summary>
 public class HeroTests : HeroWorld
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J10: missionKey, gameControl, outTransition, combo in a mission scene that callBase fills.
+// missionKey, gameControl, outTransition, combo in a mission scene that callBase fills.
 public class MissionEndTests : World
 {
 	public MissionEndTests()

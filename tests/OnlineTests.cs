@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using PhotonStandIn = Photon.PhotonStandIn;
 
-/// <summary>J17: the online duel. The stand-in plays the Photon cloud, the host the second player.</summary>
+/// <summary>The online duel. The stand-in plays the Photon cloud, the host the second player.</summary>
 public class OnlineTests : World
 {
 	GameObject create, join;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J19: the hero preview hitting the tree, and the super form's body.</summary>
+/// <summary>The hero preview hitting the tree, and the super form's body.</summary>
 public class PreviewTests : World
 {
 	p1Show hero;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J11: clearing, in the results scene of example/Scenes.cs.
+// clearing, in the results scene of example/Scenes.cs.
 public class ResultsTests : World
 {
 	clearing r;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J14: music and sounds.
+// Music and sounds.
 public class SoundTests : World
 {
 	static AudioSource Load(string level)

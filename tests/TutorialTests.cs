@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J12: the tutorial in mission_0 (example/Scenes.cs), played through the hero's buttons.
+// The tutorial in mission_0 (example/Scenes.cs), played through the hero's buttons.
 public class TutorialTests : World
 {
 	GameObject hint;
