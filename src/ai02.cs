@@ -134,8 +134,7 @@ public class ai02 : MonoBehaviour {
 			Destroy(_hpPanel);
 			Destroy(gameObject);
 
-			// On mission_0, the tutorial spawner decides whether to call another enemy based on
-			// skill task progress.
+			// On mission_0, the skill task's progress picks what the tutorial spawner does next.
 			if(Application.loadedLevelName == "mission_0") {
 				if(callenemy.skillTask < 3 && callenemy.skillTaskTri == 1)
 				{

@@ -112,8 +112,7 @@ public class boss01 : MonoBehaviour
         //死亡清除
         if (HP <= 0)
         {
-            // Destroy takes effect at the end of the frame, so FixedUpdate may still run in
-            // between.
+            // Destroy takes effect at the end of the frame, so the lines after it still run.
             gameControl.expTemp++;
             gameControl.key++;
             p1Control.enemyTemp.Remove(transform);

@@ -708,7 +708,8 @@ public class p1Control : MonoBehaviour
 			}
 			else if(comboSwitch == 6)
 			{
-				// After the fourth hit this waits on p1Atk03 itself, since no fifth hit follows.
+				// p1Atk03 is not playing yet, so this clears at once; a press during p1Atk02 still
+				// queues the fourth hit.
 				if(!gameObject.GetComponent<Animation>().IsPlaying("p1Atk03"))
 				{
 					comboSwitch = 0;

@@ -11,8 +11,8 @@ public class p1v2Fix : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		// Reads the parent's clip state but retimes this object's own Animation, so "p1v2Move"
-		// here plays at double speed.
+		// GetComponentInParent finds this object's own Animation first, where "p1v2Move" plays,
+		// so that clip plays at double speed.
 		if (ani.IsPlaying("p1v2Move")) {
 			foreach (AnimationState ritem in GetComponent<Animation>()) {
 				ritem.speed = 2;

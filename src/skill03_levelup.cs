@@ -8,8 +8,8 @@ public class skill03_levelup : MonoBehaviour
 		if(PlayerPrefs.GetInt("p1_s_point") > 0 && PlayerPrefs.GetInt("p1_s3_lv") < 9){
 			PlayerPrefs.SetInt("p1_s_point", PlayerPrefs.GetInt("p1_s_point") - 1 );
 			PlayerPrefs.SetInt("p1_s3_lv", PlayerPrefs.GetInt("p1_s3_lv") + 1 );
-			// Each level adds 0.05 to p1_s3_atk and takes 2 from p1_s3_sp, so 9 levels give +0.45
-			// and -18.
+			// Each level adds 0.05 to p1_s3_atk and takes 2 from p1_s3_sp, so the 8 levels from 1
+			// to 9 give +0.40 and -16.
 			PlayerPrefs.SetFloat("p1_s3_atk", PlayerPrefs.GetFloat("p1_s3_atk") + 0.05f );
 			PlayerPrefs.SetInt("p1_s3_sp", PlayerPrefs.GetInt("p1_s3_sp") - 2 );
 
