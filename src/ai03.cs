@@ -110,8 +110,7 @@ public class ai03 : MonoBehaviour {
 		_Mark.transform.localScale = new Vector2( 2.3f, 2.3f);
 		
 		
-		var MakePos = new Vector3(this.transform.position.x - 0.3f, this.transform.position.y + Hight, this.transform.position.z);
-		_hpPanel.transform.position = MakePos;
+		_hpPanel.transform.position = new Vector3(this.transform.position.x - 0.3f, this.transform.position.y + Hight, this.transform.position.z);
 		_hpPanel.transform.rotation = Camera.main.transform.rotation;
 		_hpPanel.transform.localScale = new Vector2(4, 4);
 		_hpSlider.value = HP / maxHP;

@@ -23,12 +23,10 @@ public class ai03Ball : MonoBehaviour {
 
     void FixedUpdate()
     {
-        Transform self = transform;
         // Height is pinned to 1.5 every physics step so the ball stays level whatever the forces
         // do.
         Vector3 lockedPos = new Vector3(transform.position.x, 1.5f, transform.position.z);
         transform.position = lockedPos;
-        self.position = lockedPos;
         // An impulse is added every physics step, so speed keeps rising for as long as the ball
         // lives.
         this.GetComponent<Rigidbody>().AddForce(forceDir, ForceMode.Impulse);

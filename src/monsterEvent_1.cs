@@ -21,7 +21,7 @@ public class monsterEvent_1 : MonoBehaviour {
 		if (tri.triON) {
 
 	
-			if((UnityEngine.Object)enemyType1 != (UnityEngine.Object)null 
+			if(enemyType1 != null 
 			   && amount1 > 0 && keyTemp != gameControl.key){
 				
 				Instantiate(enemyType1, new Vector3(x1,fixedY,z1),Quaternion.identity);
@@ -30,7 +30,7 @@ public class monsterEvent_1 : MonoBehaviour {
 				// at 0, so nothing spawns while the key is 0.
 				keyTemp = gameControl.key;
 			}
-			if((UnityEngine.Object)enemyType2 != (UnityEngine.Object)null 
+			if(enemyType2 != null 
 			   && amount2 > 0 && keyTemp != gameControl.key){
 				Instantiate(enemyType2, new Vector3(x2,fixedY,z2),Quaternion.identity);
 				amount2--;

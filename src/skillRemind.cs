@@ -7,28 +7,28 @@ public class skillRemind : MonoBehaviour
 {
 public UISprite skillButton;
 private Color remindColor;
-private bool clicked,a;
+private bool clicked,countingDown;
 private float t;
 
 	void Update ()
 	{
-	                // t moves between 0 and 0.5 s with a. Since Lerp uses t directly, green and
+	                // t rises to 0.5 s and falls back to 0. Since Lerp uses t directly, green and
 	                // blue only drop to 0.5 before rising again.
-	                if(!a){
+	                if(!countingDown){
 	                    t += Time.deltaTime;
 	                }
-	                if(a)
+	                if(countingDown)
 	                {
 	                    t -= Time.deltaTime;
 	                }
 
 	                if(t >= 0.5f)
 	                {
-	                    a = true;
+	                    countingDown = true;
 	                }
 	                if(t <= 0.0f)
 	                {
-	                    a = false;
+	                    countingDown = false;
 	                }
 
 		// After a click the flashing stops, and the last tint is left in place.
